@@ -1,3 +1,3 @@
-// Stand-in for the installed Mutare app, which is not part of this project: when started it writes a file named "started" beside itself and ends.
+// Stand-in for the installed Mutare app: when started it writes a file named "started" beside itself and ends.
 using System; using System.IO;
 static class Mutare { static void Main(){File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"started"),"");} }
