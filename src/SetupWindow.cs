@@ -1,4 +1,4 @@
-using System; using System.Diagnostics; using System.IO; using System.Net; using System.Security.Cryptography; using System.Text.RegularExpressions; using System.Threading; using System.Threading.Tasks; using System.Windows.Forms;
+using System; using System.IO; using System.Threading; using System.Threading.Tasks; using System.Windows.Forms;
 internal sealed class SetupWindow:Form {
  readonly TextBox destination=new TextBox();readonly Label status=new Label();readonly ProgressBar progress=new ProgressBar();readonly Button install=new Button(),cancel=new Button();readonly CancellationTokenSource stopping=new CancellationTokenSource();bool busy;
  public SetupWindow(){Text="Mutare · Installer ringan";Font=new System.Drawing.Font("Segoe UI",10);ClientSize=new System.Drawing.Size(570,340);StartPosition=FormStartPosition.CenterScreen;FormBorderStyle=FormBorderStyle.FixedDialog;MaximizeBox=false;BackColor=System.Drawing.Color.White;
