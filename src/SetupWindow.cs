@@ -5,7 +5,7 @@ internal sealed class SetupWindow:Form {
   Controls.Add(new Label{Text="Pasang Mutare",Font=new System.Drawing.Font("Segoe UI",20,System.Drawing.FontStyle.Bold),Left=24,Top=20,Width=500,Height=45});
   Controls.Add(new Label{Text="Mesin PDF/OCR dan Office diunduh saat pertama diperlukan.",Left=25,Top=77,Width=520,Height=40});
   destination.SetBounds(26,130,445,30);destination.Text=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),"Programs","Mutare");Controls.Add(destination);
-  var browse=new Button{Text="Pilih…",Left=480,Top=128,Width=65,Height=32};browse.Click+=delegate{using(var b=new FolderBrowserDialog()){if(b.ShowDialog()==DialogResult.OK)destination.Text=b.SelectedPath;}};Controls.Add(browse);
+  var browse=new Button{Text="Pilih…",Left=480,Top=128,Width=65,Height=32};browse.Click+=delegate{using(var dialog=new FolderBrowserDialog()){if(dialog.ShowDialog()==DialogResult.OK)destination.Text=dialog.SelectedPath;}};Controls.Add(browse);
   progress.SetBounds(26,184,518,9);Controls.Add(progress);status.SetBounds(26,206,518,58);status.Text="Aplikasi dipasang di perangkatmu. Dokumen tidak diunggah.";Controls.Add(status);
   install.SetBounds(380,278,165,38);install.Text="Pasang Mutare";install.BackColor=System.Drawing.Color.SeaGreen;install.ForeColor=System.Drawing.Color.White;install.FlatStyle=FlatStyle.Flat;Controls.Add(install);cancel.SetBounds(254,278,115,38);cancel.Text="Batal";Controls.Add(cancel);
   cancel.Click+=delegate{if(busy){stopping.Cancel();}else Close();};FormClosing+=(sender,e)=>{if(busy){stopping.Cancel();e.Cancel=true;}};install.Click+=async delegate{var folder=destination.Text;
