@@ -4,7 +4,7 @@ public class InstallTests {
  static string Feed(string list){var feed=Directory.CreateDirectory(Path.Combine(Path.GetTempPath(),Guid.NewGuid().ToString(),"docs")).Parent.FullName;File.WriteAllText(Path.Combine(feed,"a.txt"),"alpha");File.WriteAllText(Path.Combine(feed,"docs","b.txt"),"beta");File.WriteAllText(Path.Combine(feed,"app.sha256"),list);Environment.SetEnvironmentVariable("MUTARE_FEED","file://"+feed+"/");return Path.Combine(feed,"installed");}
  [Fact] public void InstallsEveryListedFile(){var folder=Feed(Alpha+"  a.txt\n"+Beta+" *docs/b.txt\n");Directory.CreateDirectory(folder);File.WriteAllText(Path.Combine(folder,"a.txt"),"old");var last=0;Program.Install(folder,false,value=>last=value,CancellationToken.None);
   Assert.Equal("alpha",File.ReadAllText(Path.Combine(folder,"a.txt")));Assert.Equal("beta",File.ReadAllText(Path.Combine(folder,"docs","b.txt")));Assert.Equal(100,last);}
- [Fact] public void RejectsAFileWhoseHashDiffers(){var folder=Feed(Beta+"  a.txt\n");Assert.Throws<InvalidDataException>(()=>Program.Install(folder,false,value=>{},CancellationToken.None));Assert.False(File.Exists(Path.Combine(folder,"a.txt")));
+ [Fact] public void RejectsABrokenOrOutsideFile(){var folder=Feed(Beta+"  a.txt\n");Assert.Throws<InvalidDataException>(()=>Program.Install(folder,false,value=>{},CancellationToken.None));Assert.False(File.Exists(Path.Combine(folder,"a.txt")));
   Assert.Throws<InvalidDataException>(()=>Program.Install(Feed(Alpha+"  ../a.txt\n"),false,value=>{},CancellationToken.None));}
  [Fact] public void StopsWhenCancelled(){var folder=Feed(Alpha+"  a.txt\n");Assert.Throws<OperationCanceledException>(()=>Program.Install(folder,false,value=>{},new CancellationToken(true)));Assert.False(Directory.Exists(folder));}
 }
